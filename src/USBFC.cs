@@ -373,7 +373,7 @@ class USBFC : FCBase
                         throw new Exception(Marshal.GetLastWin32Error().ToString());
                     }
                     // 路径装入缓冲区
-                    IntPtr pszPath = new IntPtr(pdevInterfaceDetail.ToInt32() +
+                    IntPtr pszPath = new IntPtr(pdevInterfaceDetail.ToInt64() +
                         Marshal.SizeOf(0x00000000));
 
                     PathLst.Add(Marshal.PtrToStringAuto(pszPath));
