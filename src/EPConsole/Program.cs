@@ -44,7 +44,7 @@ namespace EPConsole
                 }
                 else if (args.Length == 3 && args[0] == "program")
                 {
-                    Program_(args[1], args[2]);
+                    ProgramFile(args[1], args[2]);
                 }
                 else if (args.Length == 4 && args[0] == "read")
                 {
@@ -63,7 +63,7 @@ namespace EPConsole
             }
         }
 
-        static void Program_(string port, string file)
+        static void ProgramFile(string port, string file)
         {
             byte[] buf = new byte[BUFSIZE];
             UInt32 startaddr, endaddr;
@@ -83,21 +83,20 @@ namespace EPConsole
             }
             if (new Options().AutoVerify)
             {
-                string result = "Verify OK";
-                for (UInt32 addr = first; addr <= endaddr && result == "Verify OK"; addr += FCBase.BLOCKSIZE)
+                Int64 failed = -1;
+                for (UInt32 addr = first; addr <= endaddr && failed < 0; addr += FCBase.BLOCKSIZE)
                 {
                     fc.SetAddress((UInt16)addr);
                     fc.ReadBlock(block);
-                    for (int i = 0; i < block.Length; i++)
+                    for (int i = 0; i < block.Length && failed < 0; i++)
                     {
                         if (block[i] != buf[addr + i])
                         {
-                            result = String.Format("Verify failed at 0x{0:X4}", addr + i);
-                            break;
+                            failed = addr + i;
                         }
                     }
                 }
-                Console.WriteLine(result);
+                Console.WriteLine(failed < 0 ? "Verify OK" : String.Format("Verify failed at 0x{0:X4}", failed));
             }
             fc.ExitICP();
             fc.Close();
