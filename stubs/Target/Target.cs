@@ -1,8 +1,10 @@
 // Stand-in for a target device on a serial line: a pseudo-terminal whose master side answers
 // what RS232FC sends, as a waiting target of one command set (3A to 3E) would. Its memory is
-// 64 KiB for each bank, so what is written reads back the same.
+// 64 KiB for each bank, kept in the temp directory, one file for each command set and bank, so
+// what is written reads back the same, also from a target of that command set started anew.
 using System;
 using System.Collections;
+using System.IO;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
@@ -206,11 +208,19 @@ public class Target
         }
     }
 
+    // The file in the temp directory that keeps a bank of this command set's memory.
+    string MemoryFile(byte bank)
+    {
+        return Path.Combine(Path.GetTempPath(), String.Format("Target-{0:X2}-{1}.bin", _commandset, bank));
+    }
+
+    // A bank, loaded from its file when it is first used.
     byte[] Bank(byte bank)
     {
         if (_memory[bank] == null)
         {
-            _memory[bank] = new byte[0x10000];
+            string file = MemoryFile(bank);
+            _memory[bank] = File.Exists(file) ? File.ReadAllBytes(file) : new byte[0x10000];
         }
         return _memory[bank];
     }
@@ -231,6 +241,7 @@ public class Target
         {
             Bank(bank)[(addr + i) & 0xFFFF] = block[i];
         }
+        File.WriteAllBytes(MemoryFile(bank), Bank(bank));
     }
 
     // The next byte from the host, or -1 when none has come.

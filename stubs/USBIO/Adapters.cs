@@ -1,8 +1,10 @@
 // Stand-in for the two programmer adapters that a Windows host would have plugged in: the
 // PID 0xff00 adapter (USB0's feature-report protocol) and the PID 0xff01 adapter (USB1's ICP
-// protocol with banks). Each keeps its target's memory, so a block written reads back the same.
+// protocol with banks). Each keeps its target's memory in the temp directory, one file for each
+// bank, so a block written reads back the same, in this process or a later one.
 using System;
 using System.Collections;
+using System.IO;
 using System.Text;
 
 namespace USBIO
@@ -11,7 +13,7 @@ namespace USBIO
     {
         public const UInt16 VID = 0x1772;
 
-        // Both adapters, in the order SetupAPI lists them; their memory lasts as long as the process.
+        // Both adapters, in the order SetupAPI lists them; each loads its memory's files when made.
         public static readonly Adapter[] All = new Adapter[] {
             new UFAdapter(@"\\?\hid#vid_1772&pid_ff00#1&0000#{4d1e55b2-f16f-11cf-88cb-001111000030}"),
             new ICPAdapter(@"\\?\hid#vid_1772&pid_ff01#2&0000#{4d1e55b2-f16f-11cf-88cb-001111000030}")
@@ -27,6 +29,23 @@ namespace USBIO
         {
             Path = path;
             PID = pid;
+        }
+
+        // The file in the temp directory that keeps a bank of this adapter's target memory.
+        string MemoryFile(int bank)
+        {
+            return System.IO.Path.Combine(System.IO.Path.GetTempPath(), String.Format("USBIO-{0:x4}-{1}.bin", PID, bank));
+        }
+
+        protected byte[] LoadMemory(int bank)
+        {
+            string file = MemoryFile(bank);
+            return File.Exists(file) ? File.ReadAllBytes(file) : new byte[0x10000];
+        }
+
+        protected void SaveMemory(int bank, byte[] memory)
+        {
+            File.WriteAllBytes(MemoryFile(bank), memory);
         }
 
         public static IntPtr Open(string path)
@@ -90,13 +109,14 @@ namespace USBIO
         const byte MODE_USBISP = 0x00;
         const byte MODE_NORMAL = 0x01;
 
-        byte[] memory = new byte[0x10000];
+        byte[] memory;
         byte[] reply = new byte[8];
         byte mode = MODE_NORMAL;
         int block = 0;
 
         public UFAdapter(string path) : base(path, 0xff00)
         {
+            memory = LoadMemory(0);
         }
 
         public override bool SetFeature(byte[] buf)
@@ -104,6 +124,7 @@ namespace USBIO
             if (buf[0] == 2)
             {
                 Array.Copy(buf, 1, memory, block * 512, 512);
+                SaveMemory(0, memory);
                 return true;
             }
             reply = new byte[8];
@@ -165,7 +186,7 @@ namespace USBIO
         {
             for (int i = 0; i < banks.Length; i++)
             {
-                banks[i] = new byte[0x10000];
+                banks[i] = LoadMemory(i);
             }
         }
 
@@ -218,6 +239,7 @@ namespace USBIO
         public override bool Write(byte[] buf, ref uint cb)
         {
             Array.Copy(buf, 1, banks[bank], addr, 512);
+            SaveMemory(bank, banks[bank]);
             cb = (uint)buf.Length;
             return true;
         }
