@@ -162,11 +162,11 @@ internal class RS232FC : FCBase
                         {
                             this.transact(towrite, null, CMD_TIMEOUT);
                             Thread.Sleep(100);
-                            this.transact(null, null, CMD_TIMEOUT, true);
                             if (this._sp.BytesToRead == 0)
                             {
                                 break;
                             }
+                            this.transact(null, null, CMD_TIMEOUT, true);
                         }
                         // Mask applied to the stored address before its high byte is sent; for 3D,
                         // address 0xFFFF becomes 0x7E00 and sends page 0x7E.

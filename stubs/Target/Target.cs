@@ -30,6 +30,7 @@ public class Target
     const byte UART_BB_DONE = 90;
     const string MCUID = "EPF038";
     const int BLOCKSIZE = 512;
+    const int TXBUFSIZE = 256;
 
     [DllImport("libc")]
     static extern int posix_openpt(int flags);
@@ -91,7 +92,9 @@ public class Target
         bool bootloader = (_commandset == 0x3C) || (_commandset == 0x3E);
         while (true)
         {
-            // Announces the command set until the host takes the target.
+            // Announces the command set until the host takes the target. The announcement fills
+            // the transmit buffer faster than the line carries it, so a buffer's worth still goes
+            // out after that, about a byte a millisecond as at 9600 baud.
             int b;
             while ((b = Poll()) != (bootloader ? UART_BB_ENTER : HOST_LIVE))
             {
@@ -100,6 +103,11 @@ public class Target
                     write(_master, new byte[] { _commandset }, new IntPtr(1));
                     Thread.Sleep(5);
                 }
+            }
+            for (int i = 0; i < TXBUFSIZE; i++)
+            {
+                Send(_commandset);
+                Thread.Sleep(1);
             }
             if (bootloader)
             {
