@@ -58,8 +58,9 @@ class USBFC : FCBase
                             port[0, 1] = ifs[i];
                             lst.Add(port);
 
-                            // The break leaves the loop before CloseHandle, so the handle of the
-                            // matched device stays open.
+                            // The break leaves the loop before the CloseHandle below, so the
+                            // handle of the matched device is released here.
+                            FIO.CloseHandle(fh);
                             break;
                         }
                     }
@@ -107,6 +108,7 @@ class USBFC : FCBase
 
                             lst.Add(port);
 
+                            FIO.CloseHandle(fh);
                             break;
                         }
 
@@ -126,6 +128,7 @@ class USBFC : FCBase
 
                             lst.Add(port);
 
+                            FIO.CloseHandle(fh);
                             break;
                         }
 
@@ -315,9 +318,9 @@ class USBFC : FCBase
             // 筛选设备,并获得DEVINFO
             IntPtr Ret = DM.SetupDiGetClassDevs(ref gid, null, (uint)0,
                 DM.DIGCF_DEVICEINTERFACE | DM.DIGCF_PRESENT);
-            // Compared as a 32-bit value, so the failure check relies on INVALID_HANDLE_VALUE
-            // truncating to -1.
-            if (-1 == Ret.ToInt32())
+            // The set is a pointer, which in a 64-bit process may lie above the 32-bit range, so it
+            // is compared with INVALID_HANDLE_VALUE (-1) as a 64-bit value.
+            if (-1 == Ret.ToInt64())
             {
                 throw new Exception(Marshal.GetLastWin32Error().ToString());
             }
