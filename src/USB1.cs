@@ -90,6 +90,7 @@ class USB1 : USBFC
         {
             throw new Exception(Marshal.GetLastWin32Error().ToString());
         }
+        HID.HidD_FreePreparsedData(lpData);
 
         HID.HidD_SetNumInputBuffers(fh, 513);
 

@@ -41,6 +41,11 @@ namespace USBIO
             return Adapter.Get(HidDeviceObject) != null;
         }
 
+        public static bool HidD_FreePreparsedData(IntPtr PreparsedData)
+        {
+            return Adapter.Get(PreparsedData) != null;
+        }
+
         public static int HidP_GetCaps(IntPtr PreparsedData, ref HIDP_CAPS Capabilities)
         {
             return Adapter.Get(PreparsedData) != null ? HIDP_STATUS_SUCCESS : 0;
